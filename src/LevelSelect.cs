@@ -149,9 +149,7 @@ public class LevelSelect : MonoBehaviour {
 							}
 							else if (levelNumber == 12)
 							{
-								// This scene name is lowercase, unlike the MainMenu used by the
-								// other screens.
-								Application.LoadLevel("mainMenu");
+								Application.LoadLevel("MainMenu");
 							}
 						}
 					}
