@@ -202,4 +202,162 @@ public class JobTests {
 		Assert.InRange(h.transform.position.y, 49.4f, 50.6f);
 		Assert.Equal(6, h.NumberOfPassengers);
 	}
+
+	[Fact]
+	public void HudShowsRadarHealthObjectiveWeaponsAndTogglesSound() {
+		Scene.New();
+		HelicopterController h = Scene.Helicopter();
+		Mission02 mission = Scene.Mission<Mission02>(h);
+		Scene.Enemy(0, 100);
+		Scene.Enemy(50, 150);
+		Scene.Start();
+		h.GetComponent<Character>().Life = 0.5f;
+		h.NumOfMissiles = 5;
+		h.NumOfHomingMissiles = 2;
+		Engine.Step();
+		Assert.Equal(2, Engine.Drawn.FindAll(d => d.Value == "GUI/Radar/Mark").Count);
+		Assert.True(Engine.Shows("GUI/Radar/RadarLayer01") && Engine.Shows("GUI/Radar/Crosshairs"));
+		Assert.Equal(67, Engine.Drawn.Find(d => d.Value == "GUI/HealthBar/HealthBarLayer02").Key.width);
+		Assert.True(Engine.Shows(mission.Objective) && Engine.Shows("0") && Engine.Shows("5") && Engine.Shows("2"));
+		Assert.True(Engine.Shows("GUI/Weapons/BulletActive") && Engine.Shows("GUI/Weapons/MissileInactive"));
+		Engine.Press(KeyCode.Alpha2);
+		Engine.Step();
+		Assert.True(Engine.Shows("GUI/Weapons/MissileActive") && Engine.Shows("GUI/Weapons/BulletInactive"));
+		Engine.Click(790, 10);
+		Engine.Step();
+		Assert.True(Globals.getMute());
+		Assert.Equal(0, AudioListener.volume);
+		Engine.Click(790, 10);
+		Engine.Step();
+		Assert.False(Globals.getMute());
+		Assert.Equal(1, AudioListener.volume);
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndOffersRetryAndMainMenu() {
+		Scene.New();
+		Scene.Mission<Mission02>(Scene.Helicopter());
+		Scene.Start();
+		Engine.Press(KeyCode.Escape);
+		Engine.Run(0.5f);
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Engine.Shows("Press esc or p to continue") && Engine.Shows("retry") && Engine.Shows("mainMenu"));
+		Engine.Click(650, 495);
+		Engine.Step();
+		Assert.Equal("Mission02", Application.loadedLevelName);
+		Engine.Click(100, 495);
+		Engine.Step();
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Engine.Press(KeyCode.P);
+		Engine.Run(0.5f);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void CrashDestroysTheHelicopterAndLosesTheMission() {
+		Scene.New();
+		HelicopterController h = Scene.Helicopter();
+		Mission02 mission = Scene.Mission<Mission02>(h);
+		Scene.Start();
+		GameObject rock = Scene.Object("Rock");
+		rock.layer = LayerMask.NameToLayer("Obsticles");
+		h.gameObject.SendMessage("OnCollisionEnter", new Collision(rock));
+		Engine.Step();
+		Assert.Equal("Mission failed!", mission.Objective);
+		Assert.Equal(0, Scene.Count("MI24"));
+		Assert.Equal(1, Scene.Count("Explosion"));
+		Engine.Run(1);
+		Assert.Null(Application.loadedLevelName);
+		Engine.Run(1.1f);
+		Assert.Equal("Lose", Application.loadedLevelName);
+		Assert.Equal("Mission02", Globals.FAILED_MISSION);
+	}
+
+	[Fact]
+	public void CampaignMissionEndsAtItsLastObjectiveAndLoadsTheNext() {
+		Scene.New();
+		Mission09 mission = Scene.Mission<Mission09>(Scene.Helicopter());
+		Character enemy = Scene.Enemy(-3000, -2000);
+		Scene.Start();
+		Engine.Press(KeyCode.I);
+		Engine.Step();
+		Assert.Equal("Mission08", Application.loadedLevelName);
+		Engine.Press(KeyCode.U);
+		Engine.Step();
+		Assert.Equal("Mission09", Application.loadedLevelName);
+		Engine.Press(KeyCode.O);
+		Engine.Step();
+		Assert.Equal("Mission10", Application.loadedLevelName);
+		Application.loadedLevelName = null;
+		Assert.Equal("Secure the weapon cache.", mission.Objective);
+		Scene.Strike(enemy.gameObject);
+		Engine.Run(0.1f);
+		Assert.Equal("Mission accomplished!", mission.Objective);
+		Assert.Null(Application.loadedLevelName);
+		Engine.Run(2);
+		Assert.Equal("Mission10", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void LoseScreenOffersStoreAndMainMenuWhileTheRotorTurns() {
+		Scene.New();
+		Scene.Screen<LoseGUI>();
+		GameObject helicopter = Scene.Object("Helicopter");
+		Scene.Object("MainRotor", "Untagged", helicopter.transform);
+		helicopter.AddComponent<LoseHelicopter>();
+		Engine.Step();
+		Assert.True(Engine.Shows("failed") && Engine.Shows("mainMenu") && Engine.Shows("androidButton"));
+		Assert.NotEqual(0, helicopter.transform.FindChild("MainRotor").eulerAngles.y);
+		Engine.Click(600, 480);
+		Engine.Step();
+		Assert.Contains("play.google.com", FOG.API.url);
+		Engine.Click(100, 515);
+		Engine.Step();
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void WinScreenOffersSurvivalHintStoreAndMainMenu() {
+		Scene.New();
+		Scene.Screen<WinGUI>();
+		Engine.Step();
+		Assert.True(Engine.Shows("complete") && Engine.Shows("TRY SURVIVAL MODE TO\nCOMPETE FOR A HIGH SCORE"));
+		Engine.Click(600, 500);
+		Engine.Step();
+		Assert.Contains("play.google.com", FOG.API.url);
+		Engine.Click(100, 515);
+		Engine.Step();
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void SurvivalCountsBattlePointsUntilLostThenSubmitsThem() {
+		Scene.New();
+		HelicopterController h = Scene.Helicopter();
+		Scene.Mission<Survival>(h);
+		Character first = Scene.Enemy(0, 100);
+		Scene.Enemy(0, 200);
+		Survival.battlePoints = 5;
+		Scene.Start();
+		Assert.Equal(0, Survival.battlePoints);
+		Scene.Strike(first.gameObject);
+		Engine.Run(0.1f);
+		Assert.Equal(1, Survival.battlePoints);
+		Engine.Run(10);
+		Assert.Null(Application.loadedLevelName);
+		Scene.Strike(h.gameObject);
+		Engine.Run(2.2f);
+		Assert.Equal("survivalEnd", Application.loadedLevelName);
+
+		Scene.New();
+		Scene.Screen<survivalEnd>();
+		Engine.Step();
+		Assert.True(Engine.Shows("\n\n1") && Engine.Shows("total"));
+		Engine.Click(650, 515);
+		Engine.Step();
+		Assert.Equal(1, FOG.API.score);
+		Engine.Click(100, 515);
+		Engine.Step();
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
 }
