@@ -106,7 +106,7 @@ public static class Scene {
 		o.transform.position = new Vector3(x, 0, z);
 		Object("LandingFlare", "Untagged", o.transform).AddComponent<ParticleSystem>();
 		Helipad pad = o.AddComponent<Helipad>();
-		pad.hostageResource = Prefab("Hostage");
+		pad.hostageResource = Prefab("Hostage", "Hostage");
 		pad.hostageResource.AddComponent<Animation>();
 		pad.hostageResource.AddComponent<Hostage>();
 		pad.load = load;
