@@ -21,9 +21,6 @@ namespace UnityEngine {
 		public static Vector2 operator *(Vector2 v, float f) {
 			return new Vector2(v.x * f, v.y * f);
 		}
-		public override string ToString() {
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3 {
@@ -63,9 +60,6 @@ namespace UnityEngine {
 		}
 		public static Vector3 operator *(float f, Vector3 v) {
 			return v * f;
-		}
-		public override string ToString() {
-			return "(" + x + ", " + y + ", " + z + ")";
 		}
 	}
 

@@ -68,7 +68,7 @@ namespace UnityEngine {
 	}
 
 	public enum Space {
-		World,
-		Self
+		Self,
+		World
 	}
 }
