@@ -190,16 +190,7 @@ public class JobTests {
 		Engine.Run(0.1f);
 		Assert.True(flare.isPlaying);
 		Assert.True(Engine.Shows("Press space to land!"));
-		Engine.Press(KeyCode.Space);
-		Engine.Step();
-		Assert.False(h.collider.enabled);
-		float lowest = 50;
-		for (int i = 0; i < 40 * 60 && !h.collider.enabled; i++) {
-			Engine.Step();
-			lowest = Mathf.Min(lowest, h.transform.position.y);
-		}
-		Assert.True(lowest < 0.5f);
-		Assert.InRange(h.transform.position.y, 49.4f, 50.6f);
+		Scene.LandAndClimb(h);
 		Assert.Equal(6, h.NumberOfPassengers);
 	}
 

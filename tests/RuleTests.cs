@@ -61,16 +61,7 @@ public class RuleTests {
 		Scene.Pad(30, 0, false);
 		Scene.Start();
 		h.NumberOfPassengers = 4;
-		Engine.Press(KeyCode.Space);
-		Engine.Step();
-		Assert.False(h.collider.enabled);
-		float lowest = 50;
-		for (int i = 0; i < 40 * 60 && !h.collider.enabled; i++) {
-			Engine.Step();
-			lowest = Mathf.Min(lowest, h.transform.position.y);
-		}
-		Assert.True(lowest < 0.5f);
-		Assert.InRange(h.transform.position.y, 49.4f, 50.6f);
+		Scene.LandAndClimb(h);
 		Assert.Equal(30, h.transform.position.x, 0);
 		Assert.Equal(0, h.NumberOfPassengers);
 		Assert.False(h.CanLand);

@@ -113,4 +113,18 @@ public static class Scene {
 		pad.numberOfSoldiers = soldiers;
 		return pad;
 	}
+
+	/// <summary>Lands on the pad in range with Space, waits for the walk, and checks the descent and the climb back to cruise height.</summary>
+	public static void LandAndClimb(HelicopterController h) {
+		Engine.Press(KeyCode.Space);
+		Engine.Step();
+		Assert.False(h.collider.enabled);
+		float lowest = 50;
+		for (int i = 0; i < 40 * 60 && !h.collider.enabled; i++) {
+			Engine.Step();
+			lowest = Mathf.Min(lowest, h.transform.position.y);
+		}
+		Assert.True(lowest < 0.5f);
+		Assert.InRange(h.transform.position.y, 49.4f, 50.6f);
+	}
 }
