@@ -127,10 +127,10 @@ public class survivalEnd : MonoBehaviour
 			
 			if(restartPosition.Contains(e.mousePosition))
 			{
-				// The score is sent with no callback, once per mouse press on restart, so repeated
-				// clicks submit repeatedly.
+				// The score is sent with no callback, once per restart, then the survival scene loads.
 				FOG.API.SubmitScore((int)score, null);
 				Debug.Log("submitting score: "+score);
+				Application.LoadLevel("Survival");
 				
 			}
 			if(mainMenuPosition.Contains(e.mousePosition))

@@ -347,6 +347,7 @@ public class JobTests {
 		Engine.Click(650, 515);
 		Engine.Step();
 		Assert.Equal(1, FOG.API.score);
+		Assert.Equal("Survival", Application.loadedLevelName);
 		Engine.Click(100, 515);
 		Engine.Step();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
