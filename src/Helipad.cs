@@ -141,9 +141,15 @@ public class Helipad  : MonoBehaviour {
 	public int NumberOfSoldiers {
 		get { return numberOfSoldiers; }
         // Makes a fresh set of soldiers for the current load setting, so set load first; earlier
-        // soldier objects are not destroyed here.
+        // soldier objects are destroyed.
         set {
 			numberOfSoldiers = value;
+			
+			if (hostages != null) {
+				foreach (GameObject hostage in hostages) {
+					Destroy(hostage);
+				}
+			}
 			
 			hostages = new GameObject[numberOfSoldiers];
 			positions = new Vector3[numberOfSoldiers];

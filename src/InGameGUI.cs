@@ -175,7 +175,7 @@ public class InGameGUI : MonoBehaviour {
 			Time.timeScale = 1;
 		}
 		
-		if (mission.Started && !mission.FadingIn && !mission.FadingOut && (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.P) || (Input.GetKey(KeyCode.Escape) && Application.platform == RuntimePlatform.Android)))
+		if (mission.Started && !mission.FadingIn && !mission.FadingOut && (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.P) || (Input.GetKeyDown(KeyCode.Escape) && Application.platform == RuntimePlatform.Android)))
 		{
 			// Toggling only swaps the ramp direction, so pressing again mid-ramp reverses from the
 			// current timeScale. Blocked before the mission starts and while it fades, so fades

@@ -154,6 +154,10 @@ public class RuleTests {
 		Engine.Step();
 		Engine.Run(5 / 60f);
 		Assert.Equal(0.76f, Time.timeScale, 3);
+		Application.platform = RuntimePlatform.Android;
+		Engine.Press(KeyCode.Escape);
+		Engine.Run(0.5f);
+		Assert.Equal(0, Time.timeScale);
 	}
 
 	[Fact]
