@@ -76,7 +76,7 @@ public class Mission01 : Mission {
             // hand.
             if ((helicopter.GetComponent<HelicopterController>().NumOfHomingMissiles > 0 &&
                 helicopter.GetComponent<HelicopterController>().Weapon == 2) ||
-				BarrelsDestroyed) {
+				AbandonedTanksDestroyed) {
                 ++objective;
                 objectivePosition = new Vector2(-170, 260);
             }
@@ -97,7 +97,7 @@ public class Mission01 : Mission {
 	/// <summary>
 	/// True once every abandoned tank has been destroyed; also true for an empty array.
 	/// </summary>
-	public bool BarrelsDestroyed {
+	public bool AbandonedTanksDestroyed {
 		get {
 			foreach (GameObject tank in abandonedTanks) {
 				if (tank != null) {
