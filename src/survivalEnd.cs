@@ -128,7 +128,7 @@ public class survivalEnd : MonoBehaviour
 			if(restartPosition.Contains(e.mousePosition))
 			{
 				// The score is sent with no callback, once per restart, then the survival scene loads.
-				FOG.API.SubmitScore((int)score, null);
+				FOG.API.SubmitScore(score, null);
 				Debug.Log("submitting score: "+score);
 				Application.LoadLevel("Survival");
 				
