@@ -328,12 +328,12 @@ public class HelicopterController : MonoBehaviour {
 			}
 			// Set rotation value to transform and clamp position
 			transform.eulerAngles = rotation;
-			// 0.017453292 is degrees to radians and 1.5707964 is a quarter turn, so forward motion
-			// is along the heading plus 90 degrees; at rotation.y = 0 this moves along +z.
-			transform.Translate(movement.x * Time.deltaTime * -Mathf.Cos(0.017453292f * rotation.y + 1.5707964f), 0, movement.x * Time.deltaTime * Mathf.Sin(0.017453292f * rotation.y + 1.5707964f), Space.World);
-			// Adding a half turn (3.1415927) gives the sideways direction used for q/e strafing,
+			// Forward motion is along the heading plus a quarter turn; at rotation.y = 0 this moves
+			// along +z.
+			transform.Translate(movement.x * Time.deltaTime * -Mathf.Cos(Mathf.Deg2Rad * rotation.y + Mathf.PI / 2), 0, movement.x * Time.deltaTime * Mathf.Sin(Mathf.Deg2Rad * rotation.y + Mathf.PI / 2), Space.World);
+			// Adding a half turn gives the sideways direction used for q/e strafing,
 			// perpendicular to the forward path above.
-			transform.Translate(movement.y * Time.deltaTime * -Mathf.Cos(0.017453292f * rotation.y + 3.1415927f), 0, movement.y * Time.deltaTime * Mathf.Sin(0.017453292f * rotation.y + 3.1415927f), Space.World);
+			transform.Translate(movement.y * Time.deltaTime * -Mathf.Cos(Mathf.Deg2Rad * rotation.y + Mathf.PI), 0, movement.y * Time.deltaTime * Mathf.Sin(Mathf.Deg2Rad * rotation.y + Mathf.PI), Space.World);
 			//check and limit boundaries
 			Vector2 pos = new Vector2(transform.position.x, transform.position.z);
 			// Clamps x and z into the mission rectangle; the rectangle's y axis stands for world
@@ -365,7 +365,7 @@ public class HelicopterController : MonoBehaviour {
 					// Builds the heading vector; direction points from the enemy to the
 					// helicopter, so an angle above 150 degrees means the enemy lies within about
 					// 30 degrees of straight ahead.
-					float dev = Vector3.Angle(new Vector3(-Mathf.Cos(0.017453292f * transform.eulerAngles.y + 1.5707964f), 0, Mathf.Sin(0.017453292f * transform.eulerAngles.y + 1.5707964f)), direction);
+					float dev = Vector3.Angle(new Vector3(-Mathf.Cos(Mathf.Deg2Rad * transform.eulerAngles.y + Mathf.PI / 2), 0, Mathf.Sin(Mathf.Deg2Rad * transform.eulerAngles.y + Mathf.PI / 2)), direction);
 					float distance = Vector3.Distance(transform.position, enemy.transform.position);
 					if(Mathf.Abs(dev) > 150 && distance < Globals.ALERT_RANGE && dis > distance) {
 						target = enemy;
@@ -376,7 +376,7 @@ public class HelicopterController : MonoBehaviour {
 				float dis = float.PositiveInfinity;
 				foreach(GameObject enemy in enemies) {
 					Vector3 direction = transform.position - enemy.transform.position;
-					float dev = Vector3.Angle(new Vector3(-Mathf.Cos(0.017453292f * transform.eulerAngles.y + 1.5707964f), 0, Mathf.Sin(0.017453292f * transform.eulerAngles.y + 1.5707964f)), direction);
+					float dev = Vector3.Angle(new Vector3(-Mathf.Cos(Mathf.Deg2Rad * transform.eulerAngles.y + Mathf.PI / 2), 0, Mathf.Sin(Mathf.Deg2Rad * transform.eulerAngles.y + Mathf.PI / 2)), direction);
 					float distance = Vector3.Distance(transform.position, enemy.transform.position);
 					if(Mathf.Abs(dev) > 150 && distance < Globals.ALERT_RANGE && dis > distance && !enemy.GetComponent<Soldier>()) {
 						target = enemy;
